@@ -41,8 +41,6 @@ namespace UnityEngine {
 		public static void DontDestroyOnLoad(Object obj) {
 			Host.GameObjectOf(obj).transform.root.gameObject.keep = true;
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public sealed class GameObject : Object {
@@ -171,8 +169,6 @@ namespace UnityEngine {
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 lossyScale {
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
