@@ -63,20 +63,23 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void AFullLineClearsItsTilesAndPaysTen() {
+	public void AFullRowAndColumnClearTheirTilesAndPayThirty() {
 		GameController game = Play.NewGame();
 		GameObject block = Play.Blocks[0];
 		Block b = block.GetComponent<Block>();
 		int columns = b.matrix.GetLength(0), rows = b.matrix.GetLength(1);
-		for (int i = 0; i < 10; i++) {
-			if (i >= columns || !b.matrix[i, rows - 1]) Play.Fill(i, 9);
+		// the block lands at the bottom-left corner; column 0 and row 9 are filled around it
+		for (int k = 0; k < 10; k++) {
+			if (k >= columns || !b.matrix[k, rows - 1]) Play.Fill(k, 9);
+			if (k < 9 && (k < 10 - rows || !b.matrix[0, k - 10 + rows])) Play.Fill(0, k);
 		}
 		int tiles = block.Tiles();
 		Play.DropAt(block, 0, 10 - rows);
 		Play.Do("wait 1");
-		Assert.Equal(tiles + 10, game.pointsScored);
-		Assert.All(Enumerable.Range(0, 10), i => Assert.Null(Play.Board.matrixFill[i, 9]));
-		Assert.DoesNotContain(Host.Objects, o => o.name.StartsWith("Tile Fill") && o.name.EndsWith("- 9"));
+		Assert.Equal(tiles + 30, game.pointsScored);
+		Assert.All(Enumerable.Range(0, 10), k => Assert.Null(Play.Board.matrixFill[k, 9]));
+		Assert.All(Enumerable.Range(0, 10), k => Assert.Null(Play.Board.matrixFill[0, k]));
+		Assert.DoesNotContain(Host.Objects, o => o.name.StartsWith("Tile Fill") && (o.name.EndsWith("- 9") || o.name.StartsWith("Tile Fill 0 ")));
 	}
 
 	[Fact]

@@ -139,9 +139,9 @@ namespace UnityEngine {
 		}
 
 		static void DestroyNow(Object obj) {
-			if (obj.destroyed) return;
+			if (obj.IsGone()) return;
 			Component component = obj as Component;
-			if (component != null) {
+			if ((object)component != null) {
 				component.destroyed = true;
 				component.gameObject.components.Remove(component);
 				Call(component, "OnDestroy", null);
