@@ -82,9 +82,12 @@ static class Play {
 
 	// Drops the block with its top-left cell on board cell (i, j).
 	public static void DropAt(GameObject block, int i, int j) {
-		Block b = block.GetComponent<Block>();
-		Vector3 cell = Board.matrix[i, j].transform.position;
-		Drag(block, cell + new Vector3(b.blockWidth / 2 - Board.tileWidth / 2, -(b.blockHeight / 2 - Board.tileHeight / 2)));
+		Drag(block, CentreOver(block.GetComponent<Block>(), i, j));
+	}
+
+	// Where the block's centre lies when its top-left cell is on board cell (i, j).
+	static Vector3 CentreOver(Block b, int i, int j) {
+		return Board.matrix[i, j].transform.position + new Vector3(b.blockWidth / 2 - Board.tileWidth / 2, -(b.blockHeight / 2 - Board.tileHeight / 2));
 	}
 
 	// Drops the block on the first place it fits.
@@ -92,7 +95,7 @@ static class Play {
 		for (int j = 0; j < 10; j++) {
 			for (int i = 0; i < 10; i++) {
 				if (Board.CheckBlockCanFillInBoardWithIndex(block, new Vector2(i, j))) {
-					int tiles = block.GetComponent<Block>().getPointScrored();
+					int tiles = block.Tiles();
 					DropAt(block, i, j);
 					return tiles;
 				}
@@ -110,7 +113,7 @@ static class Play {
 		GameObject block = (GameObject)UnityEngine.Object.Instantiate(Tray.blockPrefab);
 		Block b = block.GetComponent<Block>();
 		b.RandomBlock(false, shape, "Red");
-		block.transform.position = Board.matrix[i, j].transform.position + new Vector3(b.blockWidth / 2 - Board.tileWidth / 2, -(b.blockHeight / 2 - Board.tileHeight / 2));
+		block.transform.position = CentreOver(b, i, j);
 		return block;
 	}
 
