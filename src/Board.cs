@@ -31,6 +31,7 @@ public class Board : MonoBehaviour {
 	public GameObject testTile;
 
 	public ArrayList highlightedTiles;
+	Hashtable highlightedSprites = new Hashtable ();
 
 	AudioSource audioSourceFill1;
 	AudioSource audioSourceFill2;
@@ -176,10 +177,10 @@ public class Board : MonoBehaviour {
 		// [0,0].
 		Vector3 cornerPoint = new Vector3 (topLeftTileBgr.transform.position.x - tileWidth / 2, topLeftTileBgr.transform.position.y + tileWidth / 2);
 		Vector3 direction = centerPoint - cornerPoint;
-		// Floor maps the centre of the block's top-left tile to a cell; for example, an offset of
-		// 2.4 tiles right and 0.7 down gives cell (2, 0).
-		int iIndex = (int) Mathf.FloorToInt (direction.x / tileWidth);
-		int jIndex = (int) Mathf.FloorToInt (-direction.y / tileHeight);
+		// Floor maps the centre of the block's top-left tile to a cell, one cell per tile and gap;
+		// for example, an offset of 2.4 cells right and 0.7 down gives cell (2, 0).
+		int iIndex = (int) Mathf.FloorToInt (direction.x / (tileWidth + padding));
+		int jIndex = (int) Mathf.FloorToInt (-direction.y / (tileHeight + padding));
 		return new Vector2 (iIndex, jIndex);
 	}
 
@@ -321,11 +322,13 @@ public class Board : MonoBehaviour {
 			if (gameMode == GameController.GameMode.Bomb) {
 				bombGenerateCount++;
 
-				// In bomb mode every fifth successful drop turns a random filled tile into a bomb.
+				// In bomb mode every fifth successful drop turns a random filled tile into a bomb,
+				// when a filled tile without one is left.
 				if (bombGenerateCount == 5) {
 					bombGenerateCount = 0;
 					GameObject tile = RandomOneFilledTile ();
-					tile.GetComponent<Tile>().SetHaveBomb();
+					if (tile)
+						tile.GetComponent<Tile>().SetHaveBomb();
 				}
 			}
 		}
@@ -333,13 +336,18 @@ public class Board : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Retries until it hits a filled tile that has no bomb. If no such tile exists, the loop never
-	/// ends.
+	/// Retries until it hits a filled tile that has no bomb. If no such tile exists, it returns
+	/// null.
 	/// </summary>
 	public GameObject RandomOneFilledTile() {
 		int i = 0;
 		int j = 0;
 		GameObject tile = null;
+		bool found = false;
+		foreach (GameObject t in matrixFill)
+			found = found || (t && !t.GetComponent<Tile>().isHaveBomb);
+		if (!found)
+			return null;
 		do {
 			i = Random.Range(0, matrixFill.GetLength(0));
 			j = Random.Range(0, matrixFill.GetLength(1));
@@ -584,7 +592,8 @@ public class Board : MonoBehaviour {
 					if (curI >= 0 && curI < matrix.GetLength (0) && curJ >= 0 && curJ < matrix.GetLength (1)) {
 						GameObject tile = matrix [curI, curJ];
 						// The preview uses the block's shape sprite, and ClearHighlightedTiles
-						// later resets it to none.
+						// later puts back the sprite the tile had.
+						highlightedSprites [tile] = tile.GetComponent<SpriteRenderer>().sprite;
 						tile.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("Skin/" + blockObj.shapeName);
 						highlightedTiles.Add (tile);
 					}
@@ -595,7 +604,7 @@ public class Board : MonoBehaviour {
 
 	public void ClearHighlightedTiles() {
 		foreach (GameObject tile in highlightedTiles) {
-			tile.GetComponent<SpriteRenderer>().sprite = null;
+			tile.GetComponent<SpriteRenderer>().sprite = highlightedSprites [tile] as Sprite;
 		}
 		highlightedTiles.Clear ();
 	}

@@ -374,6 +374,7 @@ public class GameController : MonoBehaviour
                         }
                         break;
                     }
+                case TouchPhase.Canceled:
                 case TouchPhase.Ended:     // Finger up
                     {
 

@@ -212,6 +212,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public void HandleInterstitialClosed(object sender, EventArgs args)
 	{
 		MonoBehaviour.print("HandleInterstitialClosed event received");
+		interstitial.Destroy();
 		RequestInterstitial();
 	}
 	

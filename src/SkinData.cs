@@ -55,7 +55,7 @@ public class SkinData {
     /// </summary>
     public void UpdateSprites() {
         if (!bgrSprite) {
-            bgrSprite = GetBlockSprite();
+            bgrSprite = GetBgrSprite();
         }
 
         if (!blockSprite) {

@@ -60,6 +60,16 @@ public class JobTests {
 		Play.Drop(Play.Blocks[0]);
 		Play.Drop(Play.Blocks[0]);
 		Assert.Equal(3, Play.Blocks.Count);
+
+		// let go a little right of and below the bottom-right cells, a block still lands on them
+		Block far = Play.Blocks[0].GetComponent<Block>();
+		int i0 = 10 - far.matrix.GetLength(0), j0 = 10 - far.matrix.GetLength(1);
+		Play.Drag(far.gameObject, Play.CentreOver(far, i0, j0) + new Vector3(0.3f, -0.3f) * Board.tileWidth);
+		for (int i = 0; i < far.matrix.GetLength(0); i++) {
+			for (int j = 0; j < far.matrix.GetLength(1); j++) {
+				if (far.matrix[i, j]) Assert.Same(far.matrix[i, j], Play.Board.matrixFill[i0 + i, j0 + j]);
+			}
+		}
 	}
 
 	[Fact]
@@ -132,6 +142,21 @@ public class JobTests {
 	[Fact]
 	public void BombModeBringsABombEveryFifthDropThatCountsDownWarnsAndExplodes() {
 		Play.NewGame("ButtonBombMode");
+		// a fifth drop that clears the last tiles leaves none for a bomb, and the game goes on
+		for (int k = 0; k < 4; k++) Play.Drop(Play.Blocks[0]);
+		foreach (GameObject tile in Play.Board.matrixFill) Object.Destroy(tile);
+		System.Array.Clear(Play.Board.matrixFill, 0, 100);
+		Block last = Play.Blocks[0].GetComponent<Block>();
+		int rows = last.matrix.GetLength(1);
+		for (int i = 0; i < 10; i++) {
+			for (int j = 10 - rows; j < 10; j++) {
+				if (i >= last.matrix.GetLength(0) || !last.matrix[i, j - 10 + rows]) Play.Fill(i, j);
+			}
+		}
+		Play.DropAt(last.gameObject, 0, 10 - rows);
+		Assert.All(Play.Board.matrixFill.Cast<GameObject>(), t => Assert.Null(t));
+		Play.Do("wait 1");
+
 		for (int k = 0; k < 5; k++) Play.Drop(Play.Blocks[0]);
 		Tile bomb = Play.Board.matrixFill.Cast<GameObject>().Where(t => t).Select(t => t.GetComponent<Tile>()).Single(t => t.isHaveBomb);
 		Transform bombObject = bomb.transform.Find("Bomb(Clone)");
@@ -215,6 +240,8 @@ public class JobTests {
 		Play.Do("tap ChangeToNextSkin");
 		Assert.Equal(3, Play.Data.currentSkinIndex);
 		Assert.Equal("WoodGridD", Play.Board.matrix[0, 0].GetComponent<SpriteRenderer>().sprite.name);
+		Play.Drop(Play.Blocks[0]);
+		Assert.All(Play.Board.matrix.Cast<GameObject>(), t => Assert.Equal("WoodGridD", t.GetComponent<SpriteRenderer>().sprite.name));
 	}
 
 	[Fact]

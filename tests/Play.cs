@@ -86,7 +86,7 @@ static class Play {
 	}
 
 	// Where the block's centre lies when its top-left cell is on board cell (i, j).
-	static Vector3 CentreOver(Block b, int i, int j) {
+	public static Vector3 CentreOver(Block b, int i, int j) {
 		return Board.matrix[i, j].transform.position + new Vector3(b.blockWidth / 2 - Board.tileWidth / 2, -(b.blockHeight / 2 - Board.tileHeight / 2));
 	}
 
